@@ -88,8 +88,7 @@ namespace TORDENOR
                                 {
                                     if (textures.TryGetValue(shortname + "D", out Texture2D tex))
                                     {
-                                        var newtex = tex;
-                                        ms.OnM.mainTexture = ms.OffM.mainTexture = newtex;
+                                        ms.OnM.mainTexture = ms.OffM.mainTexture = tex;
                                         // Scale (1, -1) flips the image vertically; both materials
                                         // get it so the dial looks the same with the lights on or
                                         // off.
@@ -97,9 +96,8 @@ namespace TORDENOR
                                     }
                                     if (textures.TryGetValue(shortname + "E", out tex))
                                     {
-                                        var newtex = tex;
                                         // Glow is set only on the lit material.
-                                        ms.OnM.SetTexture("_EmissionMap", newtex);
+                                        ms.OnM.SetTexture("_EmissionMap", tex);
                                         ms.OnM.SetTextureScale("_EmissionMap", new Vector2(1, -1));
 
                                     }
