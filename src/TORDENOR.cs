@@ -45,14 +45,14 @@ namespace TORDENOR
             textures = new Dictionary<string, Texture2D>();
             foreach (string file in Directory.GetFiles(ModLoader.GetModAssetsFolder(this)))
             {
-                var tex = Path.GetFileNameWithoutExtension(file); // Abbreviated code D for diffuse, E for emissive; first letter for vehicle and following numbers for speedo size.
+                var key = Path.GetFileNameWithoutExtension(file); // Abbreviated code D for diffuse, E for emissive; first letter for vehicle and following numbers for speedo size.
                 // Files that share a base name map to one key, so a later file overwrites the
                 // earlier entry instead of adding a duplicate key.
-                if (!textures.ContainsKey(tex))
+                if (!textures.ContainsKey(key))
                 {
-                    textures.Add(tex, null);
+                    textures.Add(key, null);
                 }
-                textures[tex] = LoadAssets.LoadTexture(this, tex + ".DDS");
+                textures[key] = LoadAssets.LoadTexture(this, key + ".DDS");
             }
         }
 
@@ -64,16 +64,16 @@ namespace TORDENOR
             {
                 OnMenuLoad();
             }
-            foreach (var db in itemdatabase.d.items)
+            foreach (var item in itemdatabase.d.items)
             {
-                var name = db.name.ToUpper();
+                var name = item.name.ToUpper();
                 if (name.Contains("KMH")) // Speedometer
                 {
-                    if (db.TryGetComponent(out meterscript ms))
+                    if (item.TryGetComponent(out meterscript ms))
                     {
                         if (ms.mutatok != null)
                         {
-                            if (Array.Find(ms.mutatok.ToArray(), Instrument_Cluster => Instrument_Cluster.tipus == "speed") != null) // Is this the speedometer?
+                            if (Array.Find(ms.mutatok.ToArray(), gauge => gauge.tipus == "speed") != null) // Is this the speedometer?
                             {
                                 // Worked example: CAR_KMH_180 gives C, plus the digits 180, making
                                 // C180, which is cut to C18 below; a name with neither CAR nor BUS
