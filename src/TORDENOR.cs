@@ -64,12 +64,12 @@ namespace TORDENOR
             {
                 OnMenuLoad();
             }
-            foreach (var item in itemdatabase.d.items)
+            foreach (var db in itemdatabase.d.items)
             {
-                var name = item.name.ToUpper();
+                var name = db.name.ToUpper();
                 if (name.Contains("KMH")) // Speedometer
                 {
-                    if (item.TryGetComponent(out meterscript ms))
+                    if (db.TryGetComponent(out meterscript ms))
                     {
                         if (ms.mutatok != null)
                         {
